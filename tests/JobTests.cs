@@ -117,17 +117,18 @@ public class JobTests {
 	[Fact]
 	public void FollowReward_GrantsTwentyEpicDiamondsOnce () {
 		string shown = "";
-		for (int i = 0; i < 300 && !shown.Contains ("| Facebook |"); i++) {
+		for (int i = 0; i < 300 && !shown.Contains ("Facebook"); i++) {
 			shown = Launch ();
 		}
+		Assert.Contains ("Facebook", shown);
 		string printed = Press ("onClickFBObject");
 		Assert.Contains ("url: https://www.facebook.com/examplegames", printed);
 		Assert.Contains ("Epic Diamond Text \"20\" | Epic Diamond Added \"(+20)\"", printed);
 		Assert.DoesNotContain ("Facebook", printed);
 
-		for (int i = 0; i < 100; i++) {
-			Assert.DoesNotContain ("Facebook", Launch ());
-		}
+		string[] screens = Enumerable.Range (0, 200).Select (i => Launch ()).ToArray ();
+		Assert.DoesNotContain (screens, s => s.Contains ("Facebook"));
+		Assert.Contains (screens, s => s.Contains ("Twitter"));
 	}
 
 	[Fact]
@@ -146,15 +147,18 @@ public class JobTests {
 		Launch ();
 		PipeSystem system = GameObject.Find ("Pipe System").GetComponent<PipeSystem> ();
 		Transform world = GameObject.Find ("World").transform;
-		Pipe next = system.pipes[1];
-		float turned = (world.localRotation.eulerAngles.x + next.RelativeRotation) % 360f;
-
-		Program.Command ("wait 0.2");
+		Program.Command ("wait 0.1");
 		Assert.True (system.transform.localRotation.eulerAngles.z > 0f);
-		for (int i = 0; i < 100 && system.pipes[0] != next; i++) {
-			Program.Command ("wait 0.1");
+
+		// Pipe after pipe, more than the system holds.
+		for (int turn = 0; turn < 6; turn++) {
+			Pipe next = system.pipes[1];
+			float turned = (world.localRotation.eulerAngles.x + next.RelativeRotation) % 360f;
+			for (int i = 0; i < 100 && system.pipes[0] != next; i++) {
+				Program.Command ("wait 0.05");
+			}
+			Assert.Equal (turned, world.localRotation.eulerAngles.x, 3);
 		}
-		Assert.Equal (turned, world.localRotation.eulerAngles.x, 3);
 	}
 
 	[Fact]
