@@ -464,6 +464,7 @@ public class SkinSelectUI : MonoBehaviour {
 			screenTexture.Apply();
 
 			byte[] dataToSave = screenTexture.EncodeToPNG();
+			Destroy(screenTexture);
 			// The name is a timestamp to the second, so two shares within the same second write
 			// the same path.
 			string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -480,7 +481,7 @@ public class SkinSelectUI : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty+ messageAndroid);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Such a cool ball!");
 			// This later setType replaces the "text/plain" set above.
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call("startActivity", intentObject);

@@ -234,7 +234,7 @@ public class JobTests {
 		string printed = Press ("onClickShare");
 		string png = Directory.GetFiles (folder, "*.png").Single ();
 		Assert.Equal (new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes (png).Take (4));
-		Assert.Contains ("intent: android.intent.action.SEND type=image/jpeg android.intent.extra.STREAM=file://" + png + " ", printed);
+		Assert.Contains ("intent: android.intent.action.SEND type=image/png android.intent.extra.STREAM=file://" + png + " ", printed);
 	}
 
 	[Fact]
