@@ -442,13 +442,11 @@ public class SkinSelectUI : MonoBehaviour {
 				listOfAvailableSkins.Add(i);
 			}
 		}
-		int[] numbers = new int[listOfAvailableSkins.Count];
-		listOfAvailableSkins.CopyTo(numbers);
 
 		// The integer overload excludes the maximum, so the result is a valid index 0..Count-1.
-		int randomNumber = Random.Range(0, numbers.Length);
+		int randomNumber = Random.Range(0, listOfAvailableSkins.Count);
 
-		PlayerPrefs.SetInt("CS", numbers[randomNumber]);
+		PlayerPrefs.SetInt("CS", listOfAvailableSkins[randomNumber]);
 		SceneManager.LoadScene("Game");
 	}
 
