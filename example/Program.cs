@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Program {
 
-	const float frame = 1f / 60f;
+	public const float frame = 1f / 60f;
 
 	static GameObject canvas;
 	static Material playerMaterial;

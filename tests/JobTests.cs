@@ -80,10 +80,10 @@ public class JobTests {
 		Engine.Reset ();
 		Program.Splash ();
 		for (int frame = 0; frame < 120; frame++) {
-			Engine.Frame (1f / 60f);
+			Engine.Frame (Program.frame);
 		}
 		Assert.Null (Engine.scene);
-		Engine.Frame (1f / 60f);
+		Engine.Frame (Program.frame);
 		Assert.Equal ("1", Engine.scene);
 	}
 
