@@ -11,12 +11,12 @@ using Xunit;
 /// Each test starts from an empty PlayerPrefs folder, launches the example's scenes, types its
 /// lines and reads what the stand-ins print.
 /// </summary>
-public class JobTests {
+public class ScriptTests {
 
 	StringWriter output = new StringWriter ();
 	string folder = Directory.CreateTempSubdirectory ().FullName;
 
-	public JobTests () {
+	public ScriptTests () {
 		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", folder);
 		Console.SetOut (output);
 		LocalUser.signInFails = false;
